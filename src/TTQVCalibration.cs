@@ -56,8 +56,8 @@ namespace gMapMaker.Utils
                     // follows system settings.
                     sw.WriteLine("nord = 6 = {0}", TopTile.TopLat);
                     sw.WriteLine("sued = 6 = {0}", BottomTile.BottomLat);
-                    sw.WriteLine("ost = 6 = {0}", BottomTile.LeftLong);
-                    sw.WriteLine("west = 6 = {0}", TopTile.RightLong);
+                    sw.WriteLine("ost = 6 = {0}", BottomTile.RightLong);
+                    sw.WriteLine("west = 6 = {0}", TopTile.LeftLong);
                     // The scale comes from the top tile's zoom only. A zoom outside 1 to 17 writes
                     // 0.
                     sw.WriteLine("scale_map = 6 = {0}", TTQVCalibration.GetScale(TopTile.Zoom));
