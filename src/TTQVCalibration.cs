@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 
 namespace gMapMaker.Utils
@@ -52,12 +53,12 @@ namespace gMapMaker.Utils
                     sw.WriteLine("del = 1 = 0 ");
                     // TopTile and BottomTile must both be set before saving, or these lines throw
                     // NullReferenceException and the file created above is left incomplete.
-                    // Numbers are formatted with the current culture, so the decimal separator
-                    // follows system settings.
-                    sw.WriteLine("nord = 6 = {0}", TopTile.TopLat);
-                    sw.WriteLine("sued = 6 = {0}", BottomTile.BottomLat);
-                    sw.WriteLine("ost = 6 = {0}", BottomTile.RightLong);
-                    sw.WriteLine("west = 6 = {0}", TopTile.LeftLong);
+                    // Coordinates are written with the invariant culture, so the decimal separator
+                    // is always a dot.
+                    sw.WriteLine("nord = 6 = {0}", TopTile.TopLat.ToString(CultureInfo.InvariantCulture));
+                    sw.WriteLine("sued = 6 = {0}", BottomTile.BottomLat.ToString(CultureInfo.InvariantCulture));
+                    sw.WriteLine("ost = 6 = {0}", BottomTile.RightLong.ToString(CultureInfo.InvariantCulture));
+                    sw.WriteLine("west = 6 = {0}", TopTile.LeftLong.ToString(CultureInfo.InvariantCulture));
                     // The scale comes from the top tile's zoom only. A zoom outside 1 to 17 writes
                     // 0.
                     sw.WriteLine("scale_map = 6 = {0}", TTQVCalibration.GetScale(TopTile.Zoom));
@@ -85,8 +86,8 @@ namespace gMapMaker.Utils
                     sw.WriteLine("datum2 = 10 =");
                     sw.WriteLine("settings_distance = 2 = 0");
                     sw.WriteLine("settings_unit = 2 = 0");
-                    sw.WriteLine("lastwlat = 7 = {0}", TopTile.TopLat); ;
-                    sw.WriteLine("lastwlon = 7 = {0}", BottomTile.LeftLong);
+                    sw.WriteLine("lastwlat = 7 = {0}", TopTile.TopLat.ToString(CultureInfo.InvariantCulture)); ;
+                    sw.WriteLine("lastwlon = 7 = {0}", BottomTile.LeftLong.ToString(CultureInfo.InvariantCulture));
                     sw.WriteLine("layer = 10 =");
                     // Pixel corners c1 to c4 are (0,0), (width,0), (0,height) and (width,height).
                     // The unused points c5 to c16 are written as zero.
@@ -125,14 +126,14 @@ namespace gMapMaker.Utils
                     // Each geographic corner pairs with the pixel corner of the same number above:
                     // c1 top-left, c2 top-right, c3 bottom-left, c4 bottom-right. Both lists must
                     // stay in this order.
-                    sw.WriteLine("c1_lat = 7 = {0}", TopTile.TopLat); 
-                    sw.WriteLine("c1_lon = 7 = {0}", TopTile.LeftLong);
-                    sw.WriteLine("c2_lat = 7 = {0}", TopTile.TopLat); 
-                    sw.WriteLine("c2_lon = 7 = {0}", BottomTile.RightLong);
-                    sw.WriteLine("c3_lat = 7 = {0}", BottomTile.BottomLat); 
-                    sw.WriteLine("c3_lon = 7 = {0}", TopTile.LeftLong);
-                    sw.WriteLine("c4_lat = 7 = {0}", BottomTile.BottomLat); 
-                    sw.WriteLine("c4_lon = 7 = {0}", BottomTile.RightLong);
+                    sw.WriteLine("c1_lat = 7 = {0}", TopTile.TopLat.ToString(CultureInfo.InvariantCulture)); 
+                    sw.WriteLine("c1_lon = 7 = {0}", TopTile.LeftLong.ToString(CultureInfo.InvariantCulture));
+                    sw.WriteLine("c2_lat = 7 = {0}", TopTile.TopLat.ToString(CultureInfo.InvariantCulture)); 
+                    sw.WriteLine("c2_lon = 7 = {0}", BottomTile.RightLong.ToString(CultureInfo.InvariantCulture));
+                    sw.WriteLine("c3_lat = 7 = {0}", BottomTile.BottomLat.ToString(CultureInfo.InvariantCulture)); 
+                    sw.WriteLine("c3_lon = 7 = {0}", TopTile.LeftLong.ToString(CultureInfo.InvariantCulture));
+                    sw.WriteLine("c4_lat = 7 = {0}", BottomTile.BottomLat.ToString(CultureInfo.InvariantCulture)); 
+                    sw.WriteLine("c4_lon = 7 = {0}", BottomTile.RightLong.ToString(CultureInfo.InvariantCulture));
                     sw.WriteLine("c5_lat = 7 = 0");
                     sw.WriteLine("c5_lon = 7 = 0");
                     sw.WriteLine("c6_lat = 7 = 0");

@@ -23,7 +23,7 @@ namespace gMapMaker.Tests
         {
             string folder = Directory.CreateTempSubdirectory().FullName;
             CultureInfo culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
             try
             {
                 int result = Program.Main(new[] { Path.Combine(folder, "area.v2.png"), "512", "512", "12", "2200", "1343", "2201", "1344" });
@@ -40,12 +40,12 @@ namespace gMapMaker.Tests
                 Assert.Equal("512", values["map_w"]);
                 Assert.Equal("512", values["map_h"]);
                 const double top = 52.536273041459474, bottom = 52.42922227795512;
-                Assert.Equal(top, double.Parse(values["nord"]), 1e-9);
-                Assert.Equal(bottom, double.Parse(values["sued"]), 1e-9);
-                Assert.Equal(top, double.Parse(values["c1_lat"]), 1e-9);
-                Assert.Equal(top, double.Parse(values["c2_lat"]), 1e-9);
-                Assert.Equal(bottom, double.Parse(values["c3_lat"]), 1e-9);
-                Assert.Equal(bottom, double.Parse(values["c4_lat"]), 1e-9);
+                Assert.Equal(top, double.Parse(values["nord"], CultureInfo.InvariantCulture), 1e-9);
+                Assert.Equal(bottom, double.Parse(values["sued"], CultureInfo.InvariantCulture), 1e-9);
+                Assert.Equal(top, double.Parse(values["c1_lat"], CultureInfo.InvariantCulture), 1e-9);
+                Assert.Equal(top, double.Parse(values["c2_lat"], CultureInfo.InvariantCulture), 1e-9);
+                Assert.Equal(bottom, double.Parse(values["c3_lat"], CultureInfo.InvariantCulture), 1e-9);
+                Assert.Equal(bottom, double.Parse(values["c4_lat"], CultureInfo.InvariantCulture), 1e-9);
                 Assert.Equal("13.359375", values["c1_lon"]);
                 Assert.Equal("13.53515625", values["c2_lon"]);
                 Assert.Equal("13.359375", values["c3_lon"]);
