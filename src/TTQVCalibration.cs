@@ -86,7 +86,7 @@ namespace gMapMaker.Utils
                     sw.WriteLine("datum2 = 10 =");
                     sw.WriteLine("settings_distance = 2 = 0");
                     sw.WriteLine("settings_unit = 2 = 0");
-                    sw.WriteLine("lastwlat = 7 = {0}", TopTile.TopLat.ToString(CultureInfo.InvariantCulture)); ;
+                    sw.WriteLine("lastwlat = 7 = {0}", TopTile.TopLat.ToString(CultureInfo.InvariantCulture));
                     sw.WriteLine("lastwlon = 7 = {0}", BottomTile.LeftLong.ToString(CultureInfo.InvariantCulture));
                     sw.WriteLine("layer = 10 =");
                     // Pixel corners c1 to c4 are (0,0), (width,0), (0,height) and (width,height).
