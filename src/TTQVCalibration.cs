@@ -37,7 +37,7 @@ namespace gMapMaker.Utils
                     sw.WriteLine("; Touratech Kalibrierungsdatei (.CAL) mitkopiert werden muss.");
                     sw.WriteLine("; ");
                     // The date text follows the current culture's short date format.
-                    sw.WriteLine("; Erstellungsdatum: " + System.DateTime.Now.ToShortDateString());
+                    sw.WriteLine("; Erstellungsdatum: " + DateTime.Now.ToShortDateString());
                     sw.WriteLine("; ");
 
                     // Contents
