@@ -152,7 +152,7 @@ namespace gMapMaker.Utils
         }
         #endregion
 
-        #region Private Methods
+        #region Public Static Methods
 
         /// <summary>
         /// Maps a zoom level to a map scale denominator that roughly halves with each step in. For
